@@ -8,7 +8,7 @@ namespace seletor
 {
     class Program
     {
-        private static String mChomePath = @"C:\Program Files (x86)\Google\Chrome\Application\chrome.exe";
+        private static String mChromePath = @"C:\Program Files (x86)\Google\Chrome\Application\chrome.exe";
         private static String mIEPath = @"C:\Program Files\Internet Explorer\iexplore.exe";
 
         static void Main(string[] args)
@@ -36,7 +36,7 @@ namespace seletor
                         // The "--" ends Chrome's switch parsing, so an address starting with "-"
                         // is not taken as a switch.
                         ps.StartInfo.Arguments = "-- " + address;
-                        ps.StartInfo.FileName = mChomePath;
+                        ps.StartInfo.FileName = mChromePath;
                         ps.Start();
                     }
                     else if (input.StartsWith("ie"))
